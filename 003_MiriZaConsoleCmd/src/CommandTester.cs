@@ -65,7 +65,7 @@ namespace MiriZa.ConsoleCmd
 
         private string GetLocalPath()
         {
-                return Application.StartupPath + "\\";
+                return Application.StartupPath + Path.DirectorySeparatorChar;
         }
 
         public void Run()
