@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using MiriZa.ConsoleCmd;
+using Xunit;
+
+namespace MiriZa.Tests
+{
+    public class ConsoleCmdTests
+    {
+        internal static string WriteScript(string body)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bat");
+            File.WriteAllText(file, "#!/bin/sh\n" + body + "\n");
+            Process.Start("chmod", "+x " + file).WaitForExit();
+            return file;
+        }
+
+        static int Main(params string[] args)
+        {
+            return (int)typeof(CommandTester).Assembly.EntryPoint.Invoke(null, new object[] { args });
+        }
+
+        [Fact]
+        public void RunsTheBatchFileIntoTheLog()
+        {
+            string log = Path.GetTempFileName();
+
+            Assert.Equal(0, Main(WriteScript("echo line one\necho line two"), log));
+
+            Assert.Equal("line one\nline two\n", File.ReadAllText(log).Replace("\r", ""));
+        }
+
+        [Fact]
+        public void StandardErrorFailsTheCommandAndIsLogged()
+        {
+            string log = Path.GetTempFileName();
+            var tester = new CommandTester(WriteScript("echo done\necho broken >&2"), log, string.Empty);
+            tester.Prepare();
+
+            Assert.Equal("Command Failed", Assert.Throws<Exception>(() => tester.Run()).Message);
+            Assert.Contains("broken", File.ReadAllText(log));
+            Assert.Equal(1, Main(tester.FileName, log));
+        }
+
+        [Fact]
+        public void ASingleArgumentExitsWithOne()
+        {
+            Assert.Equal(1, Main(WriteScript("echo never")));
+        }
+    }
+}
