@@ -322,7 +322,7 @@ namespace BuilderUI
                 i++;
                 varTag = String.Format("VAR_{0}", i);
                 sbJob = sbJob.Replace(match.ToString(), "%" + varTag + "%");
-                sbVars.AppendFormat("SET {0} = {1}{2}", varTag, match, Environment.NewLine);
+                sbVars.AppendFormat("SET {0}={1}{2}", varTag, match, Environment.NewLine);
             }
 
             // The SET block and a separator line are put ahead of the actions so each variable is
