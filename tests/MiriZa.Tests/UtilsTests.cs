@@ -16,10 +16,12 @@ namespace MiriZa.Tests
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + dir);
 
-            Logger.WriteEntry("the message", EventLogEntryType.Warning, "UtilsTests>Write");
+            string message = "the message " + Guid.NewGuid();
 
-            EventLogEntry entry = new EventLog("MiriZa").Entries.Cast<EventLogEntry>().Last();
-            Assert.Equal("UtilsTests>Write\nthe message", entry.Message);
+            Logger.WriteEntry(message, EventLogEntryType.Warning, "UtilsTests>Write");
+
+            EventLogEntry entry = new EventLog("MiriZa").Entries.Cast<EventLogEntry>().Single(e => e.Message.Contains(message));
+            Assert.Equal("UtilsTests>Write\n" + message, entry.Message);
             Assert.Equal(EventLogEntryType.Warning, entry.EntryType);
         }
 
