@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BuilderUI;
+using BuilderUI.Parts;
 using MiriZa.Builder.Parts;
 using MiriZa.Builder.Utils;
 using Xunit;
@@ -270,6 +271,26 @@ namespace MiriZa.Tests
             Assert.StartsWith("SET VAR_1=\"C:\\Reports\\daily.txt\"" + Environment.NewLine + "REM ----", optimised);
             Assert.Contains("\"\" \"\" %VAR_1% \"\"", optimised);
             Assert.DoesNotContain("daily.txt", optimised.Substring(optimised.IndexOf("REM ----")));
+        }
+
+        [Fact]
+        public void RunMarksTheJobPendingRunsEachActionAndAbortsTheRestAfterAFailure()
+        {
+            Add("First", "Second");
+            var statuses = new List<string>();
+            foreach (ActionItem action in actions)
+                action.PropertyChanged += (s, e) => statuses.Add(((ActionItem)s).Description.Split('"')[1] + " " + ((ActionItem)s).Status);
+            var tester = Field<ActionTester>(form, "ActionTester");
+
+            Call("btnRun_RunJob");
+            All(tester).OfType<Button>().Single(b => b.Text == "Run").PerformClick();
+
+            // No Windows command interpreter runs the batch file here, so the first action fails.
+            Assert.Equal(new[] { "First Pending", "Second Pending", "First Running", "First Fails", "Second Aborted" }, statuses);
+            string output = All(tester).OfType<TextBox>().Single().Text;
+            Assert.StartsWith("== Send \"First\" to " + Environment.NewLine, output);
+            Assert.Contains(Environment.NewLine + "Error: ", output);
+            Assert.DoesNotContain("Second", output);
         }
 
         [Fact]
