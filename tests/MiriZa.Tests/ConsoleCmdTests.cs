@@ -8,7 +8,7 @@ namespace MiriZa.Tests
 {
     public class ConsoleCmdTests
     {
-        internal static string WriteScript(string body)
+        static string WriteScript(string body)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bat");
             File.WriteAllText(file, "#!/bin/sh\n" + body + "\n");
@@ -16,7 +16,7 @@ namespace MiriZa.Tests
             return file;
         }
 
-        static int Main(params string[] args)
+        static int RunConsoleCmd(params string[] args)
         {
             return (int)typeof(CommandTester).Assembly.EntryPoint.Invoke(null, new object[] { args });
         }
@@ -26,7 +26,7 @@ namespace MiriZa.Tests
         {
             string log = Path.GetTempFileName();
 
-            Assert.Equal(0, Main(WriteScript("echo line one\necho line two"), log));
+            Assert.Equal(0, RunConsoleCmd(WriteScript("echo line one\necho line two"), log));
 
             Assert.Equal("line one\nline two\n", File.ReadAllText(log).Replace("\r", ""));
         }
@@ -40,13 +40,13 @@ namespace MiriZa.Tests
 
             Assert.Equal("Command Failed", Assert.Throws<Exception>(() => tester.Run()).Message);
             Assert.Contains("broken", File.ReadAllText(log));
-            Assert.Equal(1, Main(tester.FileName, log));
+            Assert.Equal(1, RunConsoleCmd(tester.FileName, log));
         }
 
         [Fact]
         public void ASingleArgumentExitsWithOne()
         {
-            Assert.Equal(1, Main(WriteScript("echo never")));
+            Assert.Equal(1, RunConsoleCmd(WriteScript("echo never")));
         }
     }
 }

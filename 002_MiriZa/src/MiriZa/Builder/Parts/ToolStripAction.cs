@@ -38,6 +38,7 @@ namespace MiriZa.Builder.Parts
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            // The drag starts from the menu that holds the item: Mono's ToolStripItem.DoDragDrop does nothing.
             if (e.Button == MouseButtons.Left)
                 Owner.DoDragDrop(new DataObject(typeof(ToolStripItem).FullName, this), DragDropEffects.Copy);
         }
