@@ -5,6 +5,7 @@ namespace MiriZa.ConsoleCmd
     using System.Windows.Forms;
     using System.Diagnostics;
     using System.Threading;
+    using System.Threading.Tasks;
 
     using MiriZa.Utils;
 
@@ -75,12 +76,15 @@ namespace MiriZa.ConsoleCmd
             // FileMode.Create truncates any earlier log, so each run keeps only its own output.
             FileStream fileStream = new FileStream(LOG_FILE, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             StreamWriter streamWriter = new StreamWriter(fileStream);
+            bool started = false;
 
             try
             {                
-                p.Start();
+                started = p.Start();
                  
-                // Standard error is read only after standard output reaches its end.
+                // Standard error is read alongside standard output, so a child that fills the
+                // error pipe first cannot block.
+                Task<string> error = p.StandardError.ReadToEndAsync();
                 while (!p.StandardOutput.EndOfStream)
                 {                    
                     Thread.Sleep(this.SleepTime);
@@ -88,7 +92,7 @@ namespace MiriZa.ConsoleCmd
                 }
 
                 streamWriter.Write(p.StandardOutput.ReadToEnd());
-                string st = p.StandardError.ReadToEnd();
+                string st = error.Result;
                 // Any standard error text counts as failure, whatever the process exit code.
                 if (!string.IsNullOrEmpty(st))
                 {
@@ -103,9 +107,9 @@ namespace MiriZa.ConsoleCmd
             }
             finally
             {
-                // Kills the process if it is still running after an exception or after the streams
-                // are drained.
-                if (!p.HasExited)
+                // Kills the process if it started and is still running after an exception or after
+                // the streams are drained.
+                if (started && !p.HasExited)
                 {
                     p.Kill();
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using MiriZa.ConsoleCmd;
 using Xunit;
 
@@ -41,6 +42,23 @@ namespace MiriZa.Tests
             Assert.Equal("Command Failed", Assert.Throws<Exception>(() => tester.Run()).Message);
             Assert.Contains("broken", File.ReadAllText(log));
             Assert.Equal(1, RunConsoleCmd(tester.FileName, log));
+        }
+
+        [Fact]
+        public void StandardErrorLargerThanThePipeDoesNotHangTheRun()
+        {
+            string log = Path.GetTempFileName();
+            var tester = new CommandTester(WriteScript("head -c 200000 /dev/zero | tr '\\0' x >&2\necho done"), log, string.Empty);
+            tester.Prepare();
+
+            Task run = Task.Run(() => tester.Run());
+            bool ended = Task.WaitAny(new[] { run }, TimeSpan.FromSeconds(20)) == 0;
+            if (!ended)
+                tester.p.Kill();
+
+            Assert.True(ended);
+            Assert.Equal("Command Failed", run.Exception.InnerException.Message);
+            Assert.Equal("done\n" + new string('x', 200000), File.ReadAllText(log).Replace("\r", ""));
         }
 
         [Fact]

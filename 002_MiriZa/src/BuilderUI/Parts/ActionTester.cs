@@ -74,7 +74,7 @@ namespace BuilderUI.Parts
         }
 
         /// <summary>
-        /// Reads the log while CommandTester may still hold it open.
+        /// Reads the log that CommandTester wrote.
         /// </summary>
         private static string ReadLog(string logFile)
         {
