@@ -11,13 +11,13 @@ namespace MiriZa.Utils
 
             // Registering a source needs administrative rights, so it happens only when the source
             // does not exist yet.
-            if (!EventLog.SourceExists(eventLog))
+            if (!EventLog.SourceExists(source))
             {
-                EventLog.CreateEventSource(eventLog, source);
+                EventLog.CreateEventSource(source, eventLog);
             }
 
             // The calling method goes on the first line and the message follows.
-            EventLog.WriteEntry(eventLog, string.Format("{0}\n{1}", method, message), type);
+            EventLog.WriteEntry(source, string.Format("{0}\n{1}", method, message), type);
         }
     }
 }

@@ -12,7 +12,8 @@ namespace MiriZa.Utils
             // A missing key returns null, and so does a missing value under an existing key.
             if ((subKey = localMachine.OpenSubKey(path)) != null)
             {
-                return subKey.GetValue(name);
+                using (subKey)
+                    return subKey.GetValue(name);
             }
 
             return null;

@@ -20,7 +20,7 @@ namespace MiriZa.Tests
 
             Logger.WriteEntry(message, EventLogEntryType.Warning, "UtilsTests>Write");
 
-            EventLogEntry entry = new EventLog("MiriZa").Entries.Cast<EventLogEntry>().Single(e => e.Message.Contains(message));
+            EventLogEntry entry = new EventLog("Batch Builder").Entries.Cast<EventLogEntry>().Single(e => e.Message.Contains(message));
             Assert.Equal("UtilsTests>Write\n" + message, entry.Message);
             Assert.Equal(EventLogEntryType.Warning, entry.EntryType);
         }
