@@ -194,16 +194,18 @@ namespace BuilderUI
                     IActionPanel actionPanel = action.ConvertToIActionPanel();
                     actionPanel.Deserialize(action.SerializedData);
 
-                    ActionEditor editor = new ActionEditor(actionPanel);
-                    if (editor.ShowDialog(this) == DialogResult.OK)
+                    using (ActionEditor editor = new ActionEditor(actionPanel))
                     {
-                        action.Description = editor.ActionPanel.Description;
-                        action.Name = editor.ActionPanel.ActionName;
-                        action.CommandLine = editor.ActionPanel.CommandLine;
-                        action.SerializedData = editor.ActionPanel.Serialize();
-                        // Any change from the editor resets the status to None, since an earlier
-                        // result no longer applies.
-                        action.Status = ActionStatus.None;
+                        if (editor.ShowDialog(this) == DialogResult.OK)
+                        {
+                            action.Description = editor.ActionPanel.Description;
+                            action.Name = editor.ActionPanel.ActionName;
+                            action.CommandLine = editor.ActionPanel.CommandLine;
+                            action.SerializedData = editor.ActionPanel.Serialize();
+                            // Any change from the editor resets the status to None, since an earlier
+                            // result no longer applies.
+                            action.Status = ActionStatus.None;
+                        }
                     }
                 }
             }
@@ -376,11 +378,13 @@ namespace BuilderUI
             if (actionPanel != null)
             {
                 IActionPanel pluginAction = actionPanel.Create();
-                ActionEditor editor = new ActionEditor(pluginAction);
-                // The action is added only if the editor returns OK.
-                if (editor.ShowDialog(this) == DialogResult.OK)
+                using (ActionEditor editor = new ActionEditor(pluginAction))
                 {
-                    AddAction(-1, pluginAction);
+                    // The action is added only if the editor returns OK.
+                    if (editor.ShowDialog(this) == DialogResult.OK)
+                    {
+                        AddAction(-1, pluginAction);
+                    }
                 }
             }
         }
@@ -469,10 +473,12 @@ namespace BuilderUI
             {
                 ToolStripAction item = e.Data.GetData(typeof(ToolStripItem)) as ToolStripAction;
                 IActionPanel pluginAction = item.Create();
-                ActionEditor editor = new ActionEditor(pluginAction);
-                if (editor.ShowDialog(this) == DialogResult.OK)
+                using (ActionEditor editor = new ActionEditor(pluginAction))
                 {
-                    AddAction(-1, pluginAction);
+                    if (editor.ShowDialog(this) == DialogResult.OK)
+                    {
+                        AddAction(-1, pluginAction);
+                    }
                 }
             }
             else

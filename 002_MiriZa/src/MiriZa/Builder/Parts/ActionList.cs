@@ -189,7 +189,8 @@ namespace MiriZa.Builder.Parts
             int cy = size.Height + (e.CellStyle.Padding.Top + e.CellStyle.Padding.Bottom);
 
             // Clear the display area.
-            g.FillRectangle(new SolidBrush(backColor), e.CellBounds);
+            using (SolidBrush brush = new SolidBrush(backColor))
+               g.FillRectangle(brush, e.CellBounds);
 
             // First line.
             TextRenderer.DrawText(e.Graphics, firstLine, font, 
@@ -203,6 +204,7 @@ namespace MiriZa.Builder.Parts
                foreColor = Color.Gray;
             }
 
+            font.Dispose();
             font = e.CellStyle.Font;
             // The second line starts one pixel above the end of the first band, so the two lines
             // sit close together.

@@ -56,8 +56,19 @@ namespace MiriZa.Builder.Parts
                 itemsByCategory = new Dictionary<string, List<ToolStripItem>>();
                 foreach (FileInfo di in new DirectoryInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Plugins").GetFiles("*.dll"))
                 {
-                    Assembly reflectionApplication = Assembly.LoadFrom(di.FullName);
-                    Type[] types = reflectionApplication.GetTypes();
+                    Type[] types;
+                    try
+                    {
+                        // A file that is not a plugin assembly, or whose types cannot load, is
+                        // reported and skipped like a failing plugin.
+                        Assembly reflectionApplication = Assembly.LoadFrom(di.FullName);
+                        types = reflectionApplication.GetTypes();
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(string.Format("An error occured trying to load {0}, check the assembly", di.Name));
+                        continue;
+                    }
                     foreach (Type type in types)
                     {
                         // Matched by simple interface name only, so any interface named
