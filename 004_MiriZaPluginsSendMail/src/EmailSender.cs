@@ -37,22 +37,26 @@ namespace MiriZa.Plugins.SendMail
 		
 		public void SendMessage(string body)
 		{
-			MailMessage mail = new MailMessage();
-			// Recipients may be several comma-separated addresses; a malformed one throws.
-			mail.To.Add(this.recipients);
-			mail.From = new MailAddress(this.sender);
-			mail.Subject = this.subject;
-			mail.Body = body;
-			mail.BodyEncoding = Encoding.UTF8;
-			mail.IsBodyHtml = false;
-			SmtpClient client = new SmtpClient();
-			client.Host = this.host;
-			// SSL is enabled only when the setting is exactly "1".
-			client.EnableSsl = (this.ssl == "1");
-			// A missing port setting converts to 0, which SmtpClient rejects as out of range.
-			client.Port = Convert.ToInt32(this.port);
-			client.Credentials = new NetworkCredential(this.username, this.password);
-			client.Send(mail);
+			using (MailMessage mail = new MailMessage())
+			{
+				// Recipients may be several comma-separated addresses; a malformed one throws.
+				mail.To.Add(this.recipients);
+				mail.From = new MailAddress(this.sender);
+				mail.Subject = this.subject;
+				mail.Body = body;
+				mail.BodyEncoding = Encoding.UTF8;
+				mail.IsBodyHtml = false;
+				using (SmtpClient client = new SmtpClient())
+				{
+					client.Host = this.host;
+					// SSL is enabled only when the setting is exactly "1".
+					client.EnableSsl = (this.ssl == "1");
+					// A missing port setting converts to 0, which SmtpClient rejects as out of range.
+					client.Port = Convert.ToInt32(this.port);
+					client.Credentials = new NetworkCredential(this.username, this.password);
+					client.Send(mail);
+				}
+			}
 		}
 	}
 }
